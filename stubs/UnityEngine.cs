@@ -308,7 +308,7 @@ namespace UnityEngine
 			behaviours.ForEach(b => Player.Call(b, "LateUpdate"));
 		}
 
-		// Runs the routine up to its next yield; a WaitForSeconds holds it back that long, anything else a frame.
+		// Runs the routine up to its next yield; a WaitForSeconds holds it back that long, anything else to the next coroutine pass.
 		public static void Resume(IEnumerator routine)
 		{
 			if (routine.MoveNext())
