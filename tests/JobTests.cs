@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 // The engine is static, so the jobs run one at a time in this one class, each on a new scene and settings file.
-public class JobTests
+public class JobTests : IDisposable
 {
 	private readonly StringWriter output = new StringWriter();
 	private Scene scene;
@@ -14,6 +14,11 @@ public class JobTests
 		PlayerPrefs.path = Path.GetTempFileName();
 		Console.SetOut(this.output);
 		this.scene = new Scene();
+	}
+
+	public void Dispose()
+	{
+		File.Delete(PlayerPrefs.path);
 	}
 
 	private string Run(string line)
