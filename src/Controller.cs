@@ -86,7 +86,7 @@ public class Controller : UnityEngine.MonoBehaviour
 				this._time = 0f;
 				this.state = Controller.State.Result;
 			}
-			this.timeText.text = string.Format("{0:F}", this._time.ToString("F"));
+			this.timeText.text = this._time.ToString("F");
 		}
 	}
 	
