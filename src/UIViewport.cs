@@ -25,22 +25,22 @@ public class UIViewport : UnityEngine.MonoBehaviour
 		{
 			// Map the two corner transforms through the source camera; the result becomes this
 			// camera's viewport, so it tracks the area they bound.
-			UnityEngine.Vector3 vector = this.sourceCamera.WorldToScreenPoint(this.topLeft.position);
-			UnityEngine.Vector3 vector2 = this.sourceCamera.WorldToScreenPoint(this.bottomRight.position);
+			UnityEngine.Vector3 topLeftPos = this.sourceCamera.WorldToScreenPoint(this.topLeft.position);
+			UnityEngine.Vector3 bottomRightPos = this.sourceCamera.WorldToScreenPoint(this.bottomRight.position);
 			// Rect is normalised to 0..1 of the screen, with y taken from the bottom-right corner
 			// because screen y grows upward.
-			UnityEngine.Rect rect = new UnityEngine.Rect(vector.x / (float)UnityEngine.Screen.width, vector2.y / (float)UnityEngine.Screen.height, (vector2.x - vector.x) / (float)UnityEngine.Screen.width, (vector.y - vector2.y) / (float)UnityEngine.Screen.height);
+			UnityEngine.Rect rect = new UnityEngine.Rect(topLeftPos.x / UnityEngine.Screen.width, bottomRightPos.y / UnityEngine.Screen.height, (bottomRightPos.x - topLeftPos.x) / UnityEngine.Screen.width, (topLeftPos.y - bottomRightPos.y) / UnityEngine.Screen.height);
 			// Ortho size scales with viewport height so world units keep the same on-screen size,
 			// e.g. fullSize 1 and height 0.5 give 0.5.
-			float num = this.fullSize * rect.height;
+			float size = this.fullSize * rect.height;
 			// Assign only on change to avoid touching the camera every frame.
 			if (rect != this.mCam.rect)
 			{
 				this.mCam.rect = rect;
 			}
-			if (this.mCam.orthographicSize != num)
+			if (this.mCam.orthographicSize != size)
 			{
-				this.mCam.orthographicSize = num;
+				this.mCam.orthographicSize = size;
 			}
 		}
 	}
